@@ -1,0 +1,5 @@
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// An internal class with no members and no state.
+/// </summary>
+internal class UnusedHelper {
+}
