@@ -615,6 +615,14 @@ public class Game : MonoBehaviour
         reviewText.transform.SetParent(reviewObject.transform, false);
         reviewText.transform.localPosition = new Vector3(0, 0, 0);
 
+        GameObject soundInnerButton = new GameObject("soundButton_inner");
+        soundInnerButton.AddComponent<Image>().sprite = Resources.Load<Sprite>("Images/Main/bt_sound_" + (isSound ? "on" : "off"));
+        soundInnerButton.GetComponent<Image>().SetNativeSize();
+        soundInnerButton.AddComponent<Button>().image = soundInnerButton.GetComponent<Image>();
+        soundInnerButton.GetComponent<Button>().onClick.AddListener(onChangeSoundSetting);
+        soundInnerButton.transform.localPosition = new Vector3(0, -330, 0);
+        soundInnerButton.transform.SetParent(popup.transform, false);
+
         infoView.transform.localPosition = new Vector3(W_WIDTH, 0);
 		isInfoView = false;
 
@@ -646,6 +654,16 @@ public class Game : MonoBehaviour
         settingButton.transform.localPosition = new Vector3(W_WIDTH / 2 - 35, W_HEIGHT / 2 - 35, 0);
         settingButton.transform.SetParent(background.transform, false);
         button.onClick.AddListener(onSetting);
+
+        GameObject soundButton = new GameObject("soundButton");
+        Button btn_sound = soundButton.AddComponent<Button>();
+        Image img_sound = soundButton.AddComponent<Image>();
+        img_sound.sprite = Resources.Load<Sprite>("Images/Main/bt_sound_" + (isSound ? "on" : "off"));
+        img_sound.SetNativeSize();
+        btn_sound.image = img_sound;
+        soundButton.transform.localPosition = new Vector3(-W_WIDTH / 2 + 35, W_HEIGHT / 2 - 35, 0);
+        soundButton.transform.SetParent(background.transform, false);
+        btn_sound.onClick.AddListener(onChangeSoundSetting);
 
 
         GameObject reelsPanel = new GameObject();
