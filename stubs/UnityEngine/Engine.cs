@@ -107,12 +107,11 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite { rect = rect };
 		}
 	}
 
@@ -177,10 +176,6 @@ namespace UnityEngine
 			HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 			download = client.GetByteArrayAsync(url);
 		}
-
-		public bool isDone => download.IsCompleted;
-
-		public string error => download.IsFaulted ? download.Exception.InnerException.Message : null;
 
 		public byte[] bytes => download.IsCompletedSuccessfully ? download.Result : new byte[0];
 
