@@ -38,29 +38,19 @@ public class FreeCreditsTests
 		Assert.DoesNotContain("FreeView", scene.Screen);
 	}
 
-	[Fact]
-	public void HourlyRewardPaysFiftyOnceDue()
+	[Theory]
+	[InlineData("hourly", "HourlyObject", "350", "00:59:5")]
+	[InlineData("daily", "DailyObject", "550", "23:59:5")]
+	public void DueRewardPaysOnceAndCountsDownToTheNext(string reward, string button, string credit, string countdown)
 	{
 		using Scene scene = new Scene();
-		Due("hourly");
+		Due(reward);
 		scene.Start();
-		scene.Run("click bt_free", "click HourlyObject", "click HourlyObject");
-		Assert.Equal("350", scene.Shown("GameView", "CREDITS"));
-		Assert.Equal("350", scene.Shown("FreeView", "CURRENT CREDITS"));
-		Assert.Equal(350, SecurityPlayerPrefs.GetInt("Credit", 0));
-		Assert.Contains("  [HourlyObject] (off)\n  \"00:59:5", scene.Screen);
-	}
-
-	[Fact]
-	public void DailyRewardPaysTwoHundredFiftyOnceDue()
-	{
-		using Scene scene = new Scene();
-		Due("daily");
-		scene.Start();
-		scene.Run("click bt_free", "click DailyObject", "click DailyObject");
-		Assert.Equal("550", scene.Shown("FreeView", "CURRENT CREDITS"));
-		Assert.Equal(550, SecurityPlayerPrefs.GetInt("Credit", 0));
-		Assert.Contains("  [DailyObject] (off)\n  \"23:59:5", scene.Screen);
+		scene.Run("click bt_free", "click " + button, "click " + button);
+		Assert.Equal(credit, scene.Shown("GameView", "CREDITS"));
+		Assert.Equal(credit, scene.Shown("FreeView", "CURRENT CREDITS"));
+		Assert.Equal(credit, SecurityPlayerPrefs.GetInt("Credit", 0).ToString());
+		Assert.Contains("  [" + button + "] (off)\n  \"" + countdown, scene.Screen);
 	}
 
 	[Fact]
