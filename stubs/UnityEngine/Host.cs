@@ -103,12 +103,13 @@ namespace UnityEngine
 
 		private static void StartAll()
 		{
-			MonoBehaviour next;
-			while ((next = Running(false).FirstOrDefault()) != null)
-			{
-				next.started = true;
-				next.Call("Start");
-			}
+			List<MonoBehaviour> pending;
+			while ((pending = Running(false)).Count > 0)
+				foreach (MonoBehaviour mb in pending)
+				{
+					mb.started = true;
+					mb.Call("Start");
+				}
 		}
 
 		private static List<MonoBehaviour> Running(bool started = true)
@@ -137,13 +138,13 @@ namespace UnityEngine
 		}
 
 		// Delivers pointer down and up, then onClick when the button is interactable; runs a frame.
-		public static bool Click(string label)
+		public static void Click(string label)
 		{
 			GameObject go = Find(label);
 			if (go == null)
 			{
 				Console.WriteLine("no button: " + label);
-				return false;
+				return;
 			}
 			PointerEventData data = new PointerEventData();
 			foreach (Component c in go.components.ToArray())
@@ -153,7 +154,6 @@ namespace UnityEngine
 			Button button = go.GetComponent<Button>();
 			if (button && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
 			Frame();
-			return true;
 		}
 
 		// Each root on screen (at x = 0) with its enabled texts and its buttons by label.
