@@ -14,6 +14,9 @@ public class Effect : MonoBehaviour
 	}
 	
 	public void runEffect(string file) {
+		if (cover) {
+			DestroyImmediate(cover);
+		}
         cover = new GameObject();
         cover.AddComponent<Image>().sprite = Resources.Load<Sprite>(file);
         cover.GetComponent<Image>().SetNativeSize();
@@ -25,9 +28,9 @@ public class Effect : MonoBehaviour
 	
 	public void stopEffect() {
 		transform.SetAsLastSibling();
-		transform.DetachChildren();
 		
 		if (cover) {
+			cover.transform.SetParent(null);
 			DestroyImmediate(cover);
 		}
 		timer = 0f;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Globalization;
 using UnityEngine.UI;
 using System.Runtime.InteropServices;
 using UnityEngine.Advertisements;
@@ -188,12 +189,12 @@ public class Game : MonoBehaviour
         isReview = Boolean.Parse(SecurityPlayerPrefs.GetString("isReview", false.ToString()));
         isNoAD = false;
         
-        hourly = DateTime.Parse(SecurityPlayerPrefs.GetString("hourly", DateTime.UtcNow.AddMinutes(10).ToString()));
-        daily = DateTime.Parse(SecurityPlayerPrefs.GetString("daily", DateTime.UtcNow.AddHours(1).ToString()));
-        ad = DateTime.Parse(SecurityPlayerPrefs.GetString("ad", DateTime.UtcNow.ToString()));
-        SecurityPlayerPrefs.SetString("hourly", hourly.ToString());
-        SecurityPlayerPrefs.SetString("daily", daily.ToString());
-        SecurityPlayerPrefs.SetString("ad", ad.ToString());
+        hourly = DateTime.Parse(SecurityPlayerPrefs.GetString("hourly", DateTime.UtcNow.AddMinutes(10).ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+        daily = DateTime.Parse(SecurityPlayerPrefs.GetString("daily", DateTime.UtcNow.AddHours(1).ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+        ad = DateTime.Parse(SecurityPlayerPrefs.GetString("ad", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+        SecurityPlayerPrefs.SetString("hourly", hourly.ToString(CultureInfo.InvariantCulture));
+        SecurityPlayerPrefs.SetString("daily", daily.ToString(CultureInfo.InvariantCulture));
+        SecurityPlayerPrefs.SetString("ad", ad.ToString(CultureInfo.InvariantCulture));
 
         SecurityPlayerPrefs.SetInt("PlayCount", SecurityPlayerPrefs.GetInt("PlayCount", -1) + 1);
         spin_count = SecurityPlayerPrefs.GetInt("SpinCount", 0);
@@ -938,7 +939,7 @@ public class Game : MonoBehaviour
 
         if (lucky_timer <= 0)
         {
-            if (spin_count == 0 || credit < bet*10 
+            if (spin_count == 1 || credit < bet*10 
                 || (credit < 1000 && UnityEngine.Random.Range(0, 1000) < 5)
                 || (credit >= 1000 && credit < 5000 && UnityEngine.Random.Range(0, 1000) < 4)
                 || (credit >= 5000 && UnityEngine.Random.Range(0, 1000) < 3) )
@@ -1462,7 +1463,7 @@ public class Game : MonoBehaviour
         String url = CROSS_URL + "&platform=" + (Application.platform == RuntimePlatform.IPhonePlayer ? "ios" : "android") + "&lang=" + Language();
         Debug.Log("url:" + url);
 
-        WWW www = new WWW(url);
+        using WWW www = new WWW(url);
         yield return www;
 
         string bannerInfo = www.text;
@@ -1495,8 +1496,11 @@ public class Game : MonoBehaviour
 
     IEnumerator wwwBannerImage(string imageUrl)
     {
-        WWW www = new WWW(imageUrl);
+        using WWW www = new WWW(imageUrl);
         yield return www;
+
+        if (!string.IsNullOrEmpty(www.error))
+            yield break;
 
         Texture2D texture = www.texture;
 
@@ -1547,7 +1551,7 @@ public class Game : MonoBehaviour
         closeObject.transform.localPosition = new Vector3(texture.width / 2 - 10, texture.height / 2 - 10, 0);
         closeObject.transform.SetParent(bannerObject.transform, false);
         button.onClick.AddListener(closeBanner);
-        SecurityPlayerPrefs.SetString("banner", DateTime.UtcNow.ToString());
+        SecurityPlayerPrefs.SetString("banner", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture));
     }
 
     void closeBanner()
@@ -1654,7 +1658,7 @@ public class Game : MonoBehaviour
             playSound(buttonSound);
 
             hourly = DateTime.UtcNow.AddHours(1);
-            SecurityPlayerPrefs.SetString("hourly", hourly.ToString());
+            SecurityPlayerPrefs.SetString("hourly", hourly.ToString(CultureInfo.InvariantCulture));
 
             credit += HOURLY_REWARD;
             creditNumber.GetComponent<Number>().SetNumber(credit);
@@ -1678,7 +1682,7 @@ public class Game : MonoBehaviour
             playSound(buttonSound);
 
             daily = DateTime.UtcNow.AddDays(1);
-            SecurityPlayerPrefs.SetString("daily", daily.ToString());
+            SecurityPlayerPrefs.SetString("daily", daily.ToString(CultureInfo.InvariantCulture));
 
             credit += DAILY_REWARD;
             creditNumber.GetComponent<Number>().SetNumber(credit);
@@ -1701,7 +1705,7 @@ public class Game : MonoBehaviour
             playSound(creditSound, 1, 0.1f);
 
             ad = DateTime.UtcNow.AddMinutes(5);
-            SecurityPlayerPrefs.SetString("ad", ad.ToString());
+            SecurityPlayerPrefs.SetString("ad", ad.ToString(CultureInfo.InvariantCulture));
 
             credit += AD_REWARD;
             creditNumber.GetComponent<Number>().SetNumber(credit);
@@ -1893,11 +1897,11 @@ public class Game : MonoBehaviour
             string date = SecurityPlayerPrefs.GetString("banner", string.Empty);
             if (date.CompareTo(string.Empty) == 0)
             {
-                date = DateTime.UtcNow.ToString();
+                date = DateTime.UtcNow.ToString(CultureInfo.InvariantCulture);
                 SecurityPlayerPrefs.SetString("banner", date);
             }
 
-            DateTime banner = DateTime.Parse(date);
+            DateTime banner = DateTime.Parse(date, CultureInfo.InvariantCulture);
             if (banner.AddHours(1).CompareTo(DateTime.UtcNow) < 0)
             {
                 StartCoroutine(wwwBannerInfo());

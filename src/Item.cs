@@ -22,6 +22,8 @@ public class Item : MonoBehaviour {
 	}
 
 	public void runEffect() {
+		if (cover)
+			GameObject.Destroy(cover);
 		cover = new GameObject("effect");
 		cover.AddComponent<Image>().sprite = Resources.Load<Sprite>("Images/item_" + type + "_on");
 		cover.GetComponent<Image>().SetNativeSize();
@@ -45,8 +47,8 @@ public class Item : MonoBehaviour {
 			return;
 		}
 
-		// DetachChildren detaches every child, not just cover, before cover is destroyed.
-		transform.DetachChildren();
+		// Detaches cover before it is destroyed at the end of the frame.
+		cover.transform.SetParent(null);
 		GameObject.Destroy(cover);
 
 		transform.localScale = new Vector3(1f, 1f, 1f);

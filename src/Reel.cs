@@ -77,7 +77,7 @@ public class Reel : MonoBehaviour {
 		_stop = index;
 		// Gap wraps by item count and is sent packed as gap * 10 + _index, so _index must stay
 		// below 10.
-		int gap = (_stop - ((GameObject) items[1 + _adjust]).GetComponent<Item>().GetIndex() + items.Count) % items.Count;
+		int gap = (_stop - ((GameObject) items[1]).GetComponent<Item>().GetIndex() + items.Count) % items.Count;
 
 		GameObject.Find("GameObject").SendMessage("onReelBroke", gap * 10 + _index);
 	}

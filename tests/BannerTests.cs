@@ -59,7 +59,7 @@ public class BannerTests
 		scene.Run("click BannerClose", "pause", "resume");
 		Assert.Equal(1, Count(scene, REQUEST));
 
-		SecurityPlayerPrefs.SetString("banner", DateTime.UtcNow.AddHours(-2).ToString());
+		SecurityPlayerPrefs.SetString("banner", DateTime.UtcNow.AddHours(-2).ToString(CultureInfo.InvariantCulture));
 		scene.Run("pause", "resume");
 		Assert.Equal(2, Count(scene, REQUEST));
 		Assert.Contains("BannerView\n  [Banner]\n", scene.Screen);

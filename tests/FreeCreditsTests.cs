@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -9,7 +10,7 @@ public class FreeCreditsTests
 {
 	private static void Due(string reward)
 	{
-		SecurityPlayerPrefs.SetString(reward, DateTime.UtcNow.AddMinutes(-1).ToString());
+		SecurityPlayerPrefs.SetString(reward, DateTime.UtcNow.AddMinutes(-1).ToString(CultureInfo.InvariantCulture));
 	}
 
 	private static void Send(string message, object value = null)
@@ -54,6 +55,26 @@ public class FreeCreditsTests
 	}
 
 	[Fact]
+	public void RewardTimesSavedInOneRegionLoadInAnother()
+	{
+		using Scene scene = new Scene();
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			scene.Start();
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			scene.Start();
+			scene.Run("click bt_free");
+			Assert.Contains("  [HourlyObject] (off)\n  \"00:09:5", scene.Screen);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
 	public void RewardsBeforeTheyAreDuePayNothing()
 	{
 		using Scene scene = new Scene();
@@ -89,8 +110,8 @@ public class FreeCreditsTests
 	public void CountdownTurnsTheRewardOnAndTheFreeButtonBlinksOnlyWhileOneIsDue()
 	{
 		using Scene scene = new Scene();
-		SecurityPlayerPrefs.SetString("hourly", DateTime.UtcNow.AddSeconds(2).ToString());
-		SecurityPlayerPrefs.SetString("ad", DateTime.UtcNow.AddMinutes(5).ToString());
+		SecurityPlayerPrefs.SetString("hourly", DateTime.UtcNow.AddSeconds(2).ToString(CultureInfo.InvariantCulture));
+		SecurityPlayerPrefs.SetString("ad", DateTime.UtcNow.AddMinutes(5).ToString(CultureInfo.InvariantCulture));
 		scene.Start();
 		scene.Run("click bt_free", "wait 1");
 		Assert.Contains("  [HourlyObject] (off)\n  \"00:00:0", scene.Screen);

@@ -116,6 +116,60 @@ public class GameViewTests
 		Assert.Equal("Images/Main/bt_sound_on", GameObject.Find("soundButton").GetComponent<Image>().sprite.name);
 	}
 
+	[Fact]
+	public void EffectsRemoveTheirOwnOverlayAndKeepOtherChildren()
+	{
+		using Scene scene = new Scene();
+		GameObject cover = new GameObject("ReelCover");
+		Effect effect = cover.AddComponent<Effect>();
+		new GameObject("frame").transform.SetParent(cover.transform, false);
+		effect.runEffect("Images/reel_cover_on");
+		effect.stopEffect();
+		Assert.Equal(new[] { "frame" }, Children(cover));
+
+		GameObject item = new GameObject("Reel_0_1");
+		new GameObject("frame").transform.SetParent(item.transform, false);
+		item.AddComponent<Item>().runEffect();
+		item.GetComponent<Item>().stopEffect();
+		item.GetComponent<Item>().stopEffect();
+		Host.Frame();
+		Assert.Equal(new[] { "frame" }, Children(item));
+	}
+
+	private static string[] Children(GameObject parent)
+	{
+		return Enumerable.Range(0, parent.transform.childCount).Select(i => parent.transform.GetChild(i).name).ToArray();
+	}
+
+	// Takes the reel's messages in place of Game, and counts the rows to the stop as the reel's
+	// stop check does, from items[1].
+	private class ReelListener : MonoBehaviour
+	{
+		public Reel reel;
+		public int broke = -1, rows = -1;
+
+		void onReelBroke(int value)
+		{
+			broke = value;
+			rows = (5 - ((GameObject)reel.items[1]).GetComponent<Item>().GetIndex() + 10) % 10;
+		}
+	}
+
+	[Fact]
+	public void AdjustedReelReportsTheRowsThatItsStopCheckCounts()
+	{
+		using Scene scene = new Scene();
+		ReelListener listener = new GameObject("GameObject").AddComponent<ReelListener>();
+		listener.reel = new GameObject("Reel_0").AddComponent<Reel>();
+		listener.reel.initReel(0, new[] { 1, 2, 3, 4, 5, 6, 1, 2, 3, 4 });
+		listener.reel.startAdjust(1);
+		Host.Wait(1f);
+		listener.reel.spinReel(0f);
+		listener.reel.stopReel(0.5f, 5);
+		Host.Wait(1f);
+		Assert.Equal(listener.rows * 10, listener.broke);
+	}
+
 	[Theory]
 	[InlineData(new[] { 1, 1, 1 }, 1, 1000, 1, "1,1,1")]
 	[InlineData(new[] { 1, 1, 1 }, 2, 2500, 1, "1,1,1")]

@@ -167,17 +167,21 @@ namespace UnityEngine
 	}
 
 	// A real HTTP GET through HttpClient, which honours the http_proxy setting.
-	public class WWW
+	public class WWW : IDisposable
 	{
+		private readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		private readonly Task<byte[]> download;
 
 		public WWW(string url)
 		{
-			HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 			download = client.GetByteArrayAsync(url);
 		}
 
 		public byte[] bytes => download.IsCompletedSuccessfully ? download.Result : new byte[0];
+
+		// Null while the request is running or when it succeeded.
+		public string error => !download.IsCompleted || download.IsCompletedSuccessfully ? null
+			: download.Exception?.GetBaseException().Message ?? "Request timed out";
 
 		public string text => System.Text.Encoding.UTF8.GetString(bytes);
 
@@ -194,6 +198,11 @@ namespace UnityEngine
 		internal void Finish()
 		{
 			((IAsyncResult)download).AsyncWaitHandle.WaitOne();
+		}
+
+		public void Dispose()
+		{
+			client.Dispose();
 		}
 	}
 
