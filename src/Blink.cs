@@ -40,7 +40,7 @@ public class Blink : MonoBehaviour , IPointerDownHandler, IPointerUpHandler
 			isPaused = true;
 		}
 	}
-	public void resumeBlick() {
+	public void resumeBlink() {
 		isPaused = false;
 	}
 	
@@ -51,6 +51,6 @@ public class Blink : MonoBehaviour , IPointerDownHandler, IPointerUpHandler
 	
 	public void OnPointerUp(PointerEventData data) {
 		Debug.Log("MouseOver");
-		resumeBlick();
+		resumeBlink();
 	}
 }

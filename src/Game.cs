@@ -306,24 +306,24 @@ public class Game : MonoBehaviour
         creditCopy.transform.SetParent(creditNumberBG.transform, false);
         creditCopy.transform.localPosition = new Vector3(0, 42, 0);
 
-        GameObject hauverCopy = new GameObject();
-        hauverCopy.AddComponent<Text>().font = Resources.Load<Font>(COMMON_FONT);
-        hauverCopy.GetComponent<Text>().text = "Collect free " + HOURLY_REWARD + " CREDITS every hour!";
-        hauverCopy.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
-        hauverCopy.GetComponent<Text>().fontSize = 30;
-        hauverCopy.GetComponent<Text>().color = new Color(100.0f / 255.0f, 90.0f / 255.0f, 90.0f / 255.0f);
-        hauverCopy.GetComponent<RectTransform>().offsetMax = new Vector2(500 / 2, 50);
-        hauverCopy.GetComponent<RectTransform>().offsetMin = new Vector2(-500 / 2, -50);
-        hauverCopy.transform.SetParent(popup.transform, false);
-        hauverCopy.transform.localPosition = new Vector3(0, 140, 0);
+        GameObject hourlyCopy = new GameObject();
+        hourlyCopy.AddComponent<Text>().font = Resources.Load<Font>(COMMON_FONT);
+        hourlyCopy.GetComponent<Text>().text = "Collect free " + HOURLY_REWARD + " CREDITS every hour!";
+        hourlyCopy.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
+        hourlyCopy.GetComponent<Text>().fontSize = 30;
+        hourlyCopy.GetComponent<Text>().color = new Color(100.0f / 255.0f, 90.0f / 255.0f, 90.0f / 255.0f);
+        hourlyCopy.GetComponent<RectTransform>().offsetMax = new Vector2(500 / 2, 50);
+        hourlyCopy.GetComponent<RectTransform>().offsetMin = new Vector2(-500 / 2, -50);
+        hourlyCopy.transform.SetParent(popup.transform, false);
+        hourlyCopy.transform.localPosition = new Vector3(0, 140, 0);
 
-        GameObject hauverObject = new GameObject("HourlyObject");
-        hauverObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("Images/bt_blue");
-        hauverObject.GetComponent<Image>().SetNativeSize();
-        hauverObject.AddComponent<Button>().image = hauverObject.GetComponent<Image>();
-        hauverObject.GetComponent<Button>().onClick.AddListener(getHourly);
-        hauverObject.transform.localPosition = new Vector3(0, 60, 0);
-        hauverObject.transform.SetParent(popup.transform, false);
+        GameObject hourlyObject = new GameObject("HourlyObject");
+        hourlyObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("Images/bt_blue");
+        hourlyObject.GetComponent<Image>().SetNativeSize();
+        hourlyObject.AddComponent<Button>().image = hourlyObject.GetComponent<Image>();
+        hourlyObject.GetComponent<Button>().onClick.AddListener(getHourly);
+        hourlyObject.transform.localPosition = new Vector3(0, 60, 0);
+        hourlyObject.transform.SetParent(popup.transform, false);
 
         ticks = DateTime.UtcNow.Ticks;
         hourlyText = new GameObject().AddComponent<Text>();
@@ -335,7 +335,7 @@ public class Game : MonoBehaviour
         hourlyText.gameObject.AddComponent<Outline>().effectColor = new Color(100.0f / 255.0f, 90.0f / 255.0f, 90.0f / 255.0f, 0.3f);
         hourlyText.gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(400 / 2, 50);
         hourlyText.gameObject.GetComponent<RectTransform>().offsetMin = new Vector2(-400 / 2, -50);
-        hourlyText.gameObject.transform.SetParent(hauverObject.transform, false);
+        hourlyText.gameObject.transform.SetParent(hourlyObject.transform, false);
         hourlyText.gameObject.transform.localPosition = new Vector3(0, 5, 0);
 
         hourlyGetText = new GameObject().AddComponent<Text>();
@@ -347,7 +347,7 @@ public class Game : MonoBehaviour
         hourlyGetText.gameObject.AddComponent<Outline>().effectColor = Color.black;
         hourlyGetText.gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(400 / 2, 50);
         hourlyGetText.gameObject.GetComponent<RectTransform>().offsetMin = new Vector2(-400 / 2, -50);
-        hourlyGetText.gameObject.transform.SetParent(hauverObject.transform, false);
+        hourlyGetText.gameObject.transform.SetParent(hourlyObject.transform, false);
         hourlyGetText.gameObject.transform.localPosition = new Vector3(0, 0, 0);
 
         if (hourly.Ticks < ticks)
@@ -361,7 +361,7 @@ public class Game : MonoBehaviour
             isHourly = false;
             hourlyText.enabled = true;
             hourlyGetText.enabled = false;
-            hauverObject.GetComponent<Button>().interactable = false;
+            hourlyObject.GetComponent<Button>().interactable = false;
         }
 
         GameObject dailyCopy = new GameObject();
@@ -423,16 +423,16 @@ public class Game : MonoBehaviour
             dailyObject.GetComponent<Button>().interactable = false;
         }
 
-        GameObject reachCopy = new GameObject();
-        reachCopy.AddComponent<Text>().font = Resources.Load<Font>(COMMON_FONT);
-        reachCopy.GetComponent<Text>().text = "Watch a Video ad\nand get free " + AD_REWARD + " CREDITS!";
-        reachCopy.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
-        reachCopy.GetComponent<Text>().fontSize = 30;
-        reachCopy.GetComponent<Text>().color = new Color(100.0f / 255.0f, 90.0f / 255.0f, 90.0f / 255.0f);
-        reachCopy.GetComponent<RectTransform>().offsetMax = new Vector2(400 / 2, 50);
-        reachCopy.GetComponent<RectTransform>().offsetMin = new Vector2(-400 / 2, -50);
-        reachCopy.transform.SetParent(popup.transform, false);
-        reachCopy.transform.localPosition = new Vector3(0, -230, 0);
+        GameObject adCopy = new GameObject();
+        adCopy.AddComponent<Text>().font = Resources.Load<Font>(COMMON_FONT);
+        adCopy.GetComponent<Text>().text = "Watch a Video ad\nand get free " + AD_REWARD + " CREDITS!";
+        adCopy.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
+        adCopy.GetComponent<Text>().fontSize = 30;
+        adCopy.GetComponent<Text>().color = new Color(100.0f / 255.0f, 90.0f / 255.0f, 90.0f / 255.0f);
+        adCopy.GetComponent<RectTransform>().offsetMax = new Vector2(400 / 2, 50);
+        adCopy.GetComponent<RectTransform>().offsetMin = new Vector2(-400 / 2, -50);
+        adCopy.transform.SetParent(popup.transform, false);
+        adCopy.transform.localPosition = new Vector3(0, -230, 0);
 
         GameObject adsObject = new GameObject("RewardAds");
         adsObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("Images/bt_green");
@@ -1569,7 +1569,7 @@ public class Game : MonoBehaviour
         closeBanner();
     }
 
-    void playSound(AudioClip clip, float volumn = 1.0f, float delay = 0)
+    void playSound(AudioClip clip, float volume = 1.0f, float delay = 0)
     {
         if (isSound)
         {
@@ -1580,7 +1580,7 @@ public class Game : MonoBehaviour
             }
             else
             {
-                audioSource.PlayOneShot(clip, volumn);
+                audioSource.PlayOneShot(clip, volume);
             }
         }
     }
@@ -1813,7 +1813,7 @@ public class Game : MonoBehaviour
                 hourlyGetText.enabled = true;
                 isHourly = true;
                 GameObject.Find("HourlyObject").GetComponent<Button>().interactable = true;
-                freeCredit.GetComponent<Blink>().resumeBlick();
+                freeCredit.GetComponent<Blink>().resumeBlink();
             }
             else
             {
@@ -1830,7 +1830,7 @@ public class Game : MonoBehaviour
                 dailyGetText.enabled = true;
                 isDaily = true;
                 GameObject.Find("DailyObject").GetComponent<Button>().interactable = true;
-                freeCredit.GetComponent<Blink>().resumeBlick();
+                freeCredit.GetComponent<Blink>().resumeBlink();
             }
             else
             {
@@ -1846,7 +1846,7 @@ public class Game : MonoBehaviour
                 adText.enabled = false;
                 adWatchText.enabled = true;
                 GameObject.Find("RewardAds").GetComponent<Button>().interactable = true;
-                freeCredit.GetComponent<Blink>().resumeBlick();
+                freeCredit.GetComponent<Blink>().resumeBlink();
                 isAdTimed = true;
             }
             else
