@@ -72,10 +72,10 @@ public class Item : MonoBehaviour {
 		timerEffect += Time.deltaTime;
 
 		// Scale pulses between 1 and 1.05, one way every 0.3 seconds.
-		float s = 1f + Mathf.PingPong(timerEffect / 0.3f, 1f) * 0.05f;
-		transform.localScale = new Vector3(s, s, 1f);
+		float scale = 1f + Mathf.PingPong(timerEffect / 0.3f, 1f) * 0.05f;
+		transform.localScale = new Vector3(scale, scale, 1f);
 		
-		float a = Mathf.PingPong(timerEffect / 0.3f, 1f);
-		cover.GetComponent<Image>().color = new Color(1f, 1f, 1f, a);
+		float alpha = Mathf.PingPong(timerEffect / 0.3f, 1f);
+		cover.GetComponent<Image>().color = new Color(1f, 1f, 1f, alpha);
 	}
 }

@@ -108,26 +108,26 @@ public class Reel : MonoBehaviour {
 
 		if (isSpinning) {
 			// Check index of stop.
-			int go = _stop < 0 ? items.Count : (_stop - ((GameObject) items[1]).GetComponent<Item>().GetIndex() + items.Count) % items.Count;
+			int gap = _stop < 0 ? items.Count : (_stop - ((GameObject) items[1]).GetComponent<Item>().GetIndex() + items.Count) % items.Count;
 			
 			// 슬롯이 멈추는 단계
-			if (go == 1 || go == 2) {
+			if (gap == 1 || gap == 2) {
 				speed = Mathf.MoveTowards(speed, 180, 6000 * dt);
 				
 				for(int i = 0; i < items.Count; i++) {
-					GameObject go2 = (GameObject) items[i];
+					GameObject item = (GameObject) items[i];
 					// Targets one row below the resting row so items keep falling; recycling at
 					// -180 then shifts indices and targets.
-					Vector3 og = new Vector3(go2.transform.localPosition.x, (i - 2) * ITEM_HEIGHT);
-					go2.transform.localPosition = Vector3.MoveTowards(go2.transform.localPosition, og, dt * speed);
+					Vector3 target = new Vector3(item.transform.localPosition.x, (i - 2) * ITEM_HEIGHT);
+					item.transform.localPosition = Vector3.MoveTowards(item.transform.localPosition, target, dt * speed);
 				}
 			}
 			// 슬롯이 멈춘상태
-			else if (go == 0) {
+			else if (gap == 0) {
 				for(int i = 0; i < items.Count; i++) {
-					GameObject go2 = (GameObject) items[i];
+					GameObject item = (GameObject) items[i];
 					// Snaps so items[1] rests at y 0.
-					go2.transform.localPosition = new Vector3(go2.transform.localPosition.x, (i - 1) * ITEM_HEIGHT);
+					item.transform.localPosition = new Vector3(item.transform.localPosition.x, (i - 1) * ITEM_HEIGHT);
 				}
 				
 				isSpinning = false;
@@ -143,32 +143,32 @@ public class Reel : MonoBehaviour {
 				speed = Mathf.MoveTowards(speed, 3000, 6000 * dt);
 				
 				for(int i = 0; i < items.Count; i++) {
-					GameObject go2 = (GameObject) items[i];
-					Vector3 og = new Vector3(go2.transform.localPosition.x, (i - 2) * ITEM_HEIGHT);
-					go2.transform.localPosition = Vector3.MoveTowards(go2.transform.localPosition, og, dt * speed);
+					GameObject item = (GameObject) items[i];
+					Vector3 target = new Vector3(item.transform.localPosition.x, (i - 2) * ITEM_HEIGHT);
+					item.transform.localPosition = Vector3.MoveTowards(item.transform.localPosition, target, dt * speed);
 				}
 			}
 			
 			// 슬롯이 멈출때는 재배치하지 않는다.
-			if (go == 0)
+			if (gap == 0)
 				return;
 			
-			GameObject go0 = (GameObject) items[0];
-			GameObject go1 = (GameObject) items[items.Count - 1];
+			GameObject bottom = (GameObject) items[0];
+			GameObject top = (GameObject) items[items.Count - 1];
 			// Check items was moved or not.
-			if (go0.transform.localPosition.y <= -180) {
-				items.Remove(go0);
-				items.Add(go0);
+			if (bottom.transform.localPosition.y <= -180) {
+				items.Remove(bottom);
+				items.Add(bottom);
 				
-				go0.transform.localPosition = new Vector3(go0.transform.localPosition.x, go1.transform.localPosition.y + ITEM_HEIGHT);
+				bottom.transform.localPosition = new Vector3(bottom.transform.localPosition.x, top.transform.localPosition.y + ITEM_HEIGHT);
 			}
 		}
 		else if (isAdjusting) {
 			// 정렬하는 단계
 			for(int i = 0; i < items.Count; i++) {
-				GameObject go2 = (GameObject) items[i];
-				Vector3 og = new Vector3(go2.transform.localPosition.x, (i + _adjust - 1) * ITEM_HEIGHT);
-				go2.transform.localPosition = Vector3.MoveTowards(go2.transform.localPosition, og, dt * ITEM_HEIGHT / 0.3f);
+				GameObject item = (GameObject) items[i];
+				Vector3 target = new Vector3(item.transform.localPosition.x, (i + _adjust - 1) * ITEM_HEIGHT);
+				item.transform.localPosition = Vector3.MoveTowards(item.transform.localPosition, target, dt * ITEM_HEIGHT / 0.3f);
 			}
 			
 			// 슬롯이 정렬이 완료되었다.
