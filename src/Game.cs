@@ -212,7 +212,7 @@ public class Game : MonoBehaviour
 
         win_type = 0;
 
-        reel = new int[3][];
+        reel = new int[REEL_COUNT][];
 		reel [0] = new int[]{ 1, 0, 6, 0, 4, 0, 5, 0, 3, 0, 2, 0, 5, 0, 2, 0, 3, 0, 4, 0, 5, 0, 3, 0, 2, 0, 4, 0, 6, 0 };
 		reel [1] = new int[]{ 1, 0, 5, 0, 3, 0, 4, 0, 2, 0, 6, 0, 4, 0, 5, 0, 3, 0, 2, 0, 4, 0, 2, 0, 3, 0, 6, 0, 5, 0 };
 		reel [2] = new int[]{ 1, 0, 4, 0, 2, 0, 6, 0, 3, 0, 5, 0, 3, 0, 4, 0, 2, 0, 5, 0, 6, 0, 3, 0, 5, 0, 4, 0, 2, 0 };
@@ -775,7 +775,7 @@ public class Game : MonoBehaviour
 
         winNumber = new GameObject();
         winNumber.AddComponent<Text>().font = Resources.Load<Font>(NUMBER_FONT);
-        winNumber.GetComponent<Text>().text = string.Empty + string.Format("{0:#,###0}", win);
+        winNumber.GetComponent<Text>().text = string.Format("{0:#,###0}", win);
         winNumber.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
         winNumber.GetComponent<Text>().color = Color.red;
         winNumber.GetComponent<Text>().fontSize = 45;
@@ -935,7 +935,7 @@ public class Game : MonoBehaviour
         win = 0;
 
         creditNumber.GetComponent<Number>().SetNumber(credit);
-        winNumber.GetComponent<Text>().text = string.Empty + string.Format("{0:#,###0}", win);
+        winNumber.GetComponent<Text>().text = string.Format("{0:#,###0}", win);
 
         if (lucky_timer <= 0)
         {
@@ -1185,7 +1185,7 @@ public class Game : MonoBehaviour
 
 
         }
-        GameObject.Find("Reel_0").GetComponent<Reel>().stopReel((UnityEngine.Random.Range(10, AD_REWARD) * 0.03f), reel_index[0]);
+        GameObject.Find("Reel_0").GetComponent<Reel>().stopReel((UnityEngine.Random.Range(10, 20) * 0.03f), reel_index[0]);
     }
 
     void onReelBroke(int value)
@@ -1348,7 +1348,7 @@ public class Game : MonoBehaviour
     {
         credit += win;
         creditNumber.GetComponent<Number>().SetNumberWithAnimation(credit);
-        winNumber.GetComponent<Text>().text = string.Empty + string.Format("{0:#,###0}", win);
+        winNumber.GetComponent<Text>().text = string.Format("{0:#,###0}", win);
 
         SecurityPlayerPrefs.SetInt("Credit", credit);
         SecurityPlayerPrefs.SetInt("Bet", bet);
@@ -1406,7 +1406,7 @@ public class Game : MonoBehaviour
             return;
         }
         playSound(buttonSound);
-        bet = 1 + (bet) % 3;
+        bet = 1 + bet % 3;
         betNumber.GetComponent<Text>().text = string.Empty + bet;
     }
 
@@ -1818,7 +1818,7 @@ public class Game : MonoBehaviour
             else
             {
                 TimeSpan ts = new TimeSpan(hourly.Ticks - ticks);
-                hourlyText.text = string.Empty + ts.ToString().Substring(0, 8);
+                hourlyText.text = ts.ToString().Substring(0, 8);
             }
         }
 
@@ -1835,7 +1835,7 @@ public class Game : MonoBehaviour
             else
             {
                 TimeSpan ts = new TimeSpan(daily.Ticks - ticks);
-                dailyText.text = string.Empty + ts.ToString().Substring(0, 8);
+                dailyText.text = ts.ToString().Substring(0, 8);
             }
         }
 
